@@ -19,6 +19,8 @@ internal static partial class Program
         { "singleton", SingletonScene },
         { "temp", TempScene },
         { "cursor", CursorScene },
+        { "simple-video", SimpleVideoScene },
+        { "video-controller", VideoControllerScene },
     };
 
     private static int Main(string[] args)

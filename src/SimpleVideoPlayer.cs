@@ -143,22 +143,23 @@ public class SimpleVideoPlayer : MonoBehaviour
     /// <param name="duration">秒数</param>
     private string Sec_to_hms(long duration)
     {
-        // Convert.ToInt32 throws for values outside the int range. TimeSpan.Hours drops whole
-        // days. Examples: 65 gives "00:01:05", 3725 gives "01:02:05", and 90000 gives "01:00:00".
+        // Convert.ToInt32 throws for values outside the int range. Whole days count as hours.
+        // Examples: 65 gives "00:01:05", 3725 gives "01:02:05", and 90000 gives "25:00:00".
         System.TimeSpan ts = new System.TimeSpan(0, 0, System.Convert.ToInt32(duration));
+        int hours = (int)ts.TotalHours;
         string hms = "";
 
-        if (ts.Hours > 0)
+        if (hours > 0)
         {
-            hms = string.Format("{0:00}", ts.Hours) + ":" + string.Format("{0:00}", ts.Minutes) + ":" + string.Format("{0:00}", ts.Seconds);
+            hms = string.Format("{0:00}", hours) + ":" + string.Format("{0:00}", ts.Minutes) + ":" + string.Format("{0:00}", ts.Seconds);
         }
 
-        if (ts.Hours == 0 && ts.Minutes > 0)
+        if (hours == 0 && ts.Minutes > 0)
         {
             hms = "00:" + string.Format("{0:00}", ts.Minutes) + ":" + string.Format("{0:00}", ts.Seconds);
         }
 
-        if (ts.Hours == 0 && ts.Minutes == 0)
+        if (hours == 0 && ts.Minutes == 0)
         {
             hms = "00:00:" + string.Format("{0:00}", ts.Seconds);
         }

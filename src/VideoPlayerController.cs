@@ -38,6 +38,8 @@ public class VideoPlayerController : MonoBehaviour
 
     void Update()
     {
+        if (player.isPlaying)
+            UpdateVideoSlider();
     }
 
     private void FixedUpdate()
@@ -50,7 +52,11 @@ public class VideoPlayerController : MonoBehaviour
         player.source = VideoSource.Url;
         player.url = url;
         player.audioOutputMode = VideoAudioOutputMode.Direct;
-        // Handlers are added on every Play call.
+        // Each handler is removed before it is added, so it stays attached once.
+        player.prepareCompleted -= Prepared;
+        player.clockResyncOccurred -= ClockResyncOccurred;
+        player.frameReady -= FrameReady;
+        player.errorReceived -= ErrorReceived;
         player.prepareCompleted += Prepared;
         player.clockResyncOccurred += ClockResyncOccurred;
         player.frameReady += FrameReady;
@@ -81,7 +87,7 @@ public class VideoPlayerController : MonoBehaviour
     private void ChangeSource(float value)
     {
         if (player.isPrepared)
-            sourceSlider.value = value;
+            player.SetDirectAudioVolume(0, value / 100);
     }
 
     private void ErrorReceived(VideoPlayer source, string message)
@@ -95,7 +101,12 @@ public class VideoPlayerController : MonoBehaviour
         // Duration is truncated to whole seconds, in the same way as in SimpleVideoPlayer.
         videoSlider.maxValue = (int)((float)source.frameCount / source.frameRate);
         isStop = false;
-        // These listeners are added on each prepare.
+        // The listeners of an earlier prepare are removed, so each control keeps one.
+        videoSlider.onValueChanged.RemoveAllListeners();
+        sourceSlider.onValueChanged.RemoveAllListeners();
+        playButton.onClick.RemoveAllListeners();
+        sourceButton.onClick.RemoveAllListeners();
+        sizeButtion.onClick.RemoveAllListeners();
         videoSlider.onValueChanged.AddListener(a => ChangeVideo(videoSlider.value));
         sourceSlider.onValueChanged.AddListener(a => ChangeSource(sourceSlider.value));
         // isPaused is read at click time, not when the listener is added.
