@@ -21,6 +21,7 @@ internal static partial class Program
         { "cursor", CursorScene },
         { "simple-video", SimpleVideoScene },
         { "video-controller", VideoControllerScene },
+        { "level", LevelScene },
     };
 
     private static int Main(string[] args)

@@ -69,9 +69,10 @@ namespace CustomGrid
         /// </summary>
         public void StartFailedStarPos()
         {
-            // Unity includes FailedStarPanel's own Transform at index 0 and leaves out inactive
-            // children, so the first child position is index 1.
+            // Unity includes FailedStarPanel's own Transform and leaves out inactive children. The
+            // panel's own is removed, so index 0 is the first child position.
             FailedStarPanel.GetComponentsInChildren(failedStarPos);
+            failedStarPos.Remove(FailedStarPanel.transform);
         }
 
         /// <summary>
