@@ -21,6 +21,22 @@ namespace UnityEngine
             get { return new Vector2(0, 0); }
         }
 
+        public float this[int index]
+        {
+            get { return index == 0 ? x : y; }
+            set
+            {
+                if (index == 0)
+                {
+                    x = value;
+                }
+                else
+                {
+                    y = value;
+                }
+            }
+        }
+
         public static implicit operator Vector2(Vector3 v)
         {
             return new Vector2(v.x, v.y);
@@ -81,6 +97,51 @@ namespace UnityEngine
         public static float Clamp(float value, float min, float max)
         {
             return Math.Max(min, Math.Min(max, value));
+        }
+
+        public static int Clamp(int value, int min, int max)
+        {
+            return Math.Max(min, Math.Min(max, value));
+        }
+
+        public static float Clamp01(float value)
+        {
+            return Clamp(value, 0, 1);
+        }
+
+        public static float Max(float a, float b)
+        {
+            return Math.Max(a, b);
+        }
+
+        public static float Lerp(float a, float b, float t)
+        {
+            return a + (b - a) * Clamp01(t);
+        }
+
+        public static float Pow(float f, float p)
+        {
+            return MathF.Pow(f, p);
+        }
+
+        public static float Exp(float power)
+        {
+            return MathF.Exp(power);
+        }
+
+        public static int FloorToInt(float f)
+        {
+            return (int)Math.Floor(f);
+        }
+
+        public static int CeilToInt(float f)
+        {
+            return (int)Math.Ceiling(f);
+        }
+
+        public static int RoundToInt(float f)
+        {
+            return (int)Math.Round(f);
         }
     }
 
@@ -196,5 +257,60 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
+    }
+
+    public class RectOffset
+    {
+        public int left;
+        public int right;
+        public int top;
+        public int bottom;
+    }
+
+    public struct Keyframe
+    {
+        public float time;
+        public float value;
+
+        public Keyframe(float time, float value)
+        {
+            this.time = time;
+            this.value = value;
+        }
+    }
+
+    public class AnimationCurve
+    {
+        public Keyframe[] keys;
+
+        public AnimationCurve(params Keyframe[] keys)
+        {
+            this.keys = keys;
+        }
+
+        /// <summary>
+        /// Linear between the keys; the end values hold outside them.
+        /// </summary>
+        public float Evaluate(float time)
+        {
+            if (keys.Length == 0)
+            {
+                return 0;
+            }
+            if (time <= keys[0].time)
+            {
+                return keys[0].value;
+            }
+            for (int i = 1; i < keys.Length; i++)
+            {
+                if (time <= keys[i].time)
+                {
+                    Keyframe a = keys[i - 1];
+                    Keyframe b = keys[i];
+                    return a.value + (b.value - a.value) * (time - a.time) / (b.time - a.time);
+                }
+            }
+            return keys[keys.Length - 1].value;
+        }
     }
 }

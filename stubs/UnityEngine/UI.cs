@@ -99,4 +99,28 @@ namespace UnityEngine.UI
             }
         }
     }
+
+    public class Scrollbar : MonoBehaviour
+    {
+        public UnityEvent<float> onValueChanged = new UnityEvent<float>();
+        public float size;
+        private float current;
+
+        /// <summary>
+        /// Kept within 0 and 1; each change fires onValueChanged.
+        /// </summary>
+        public float value
+        {
+            get { return current; }
+            set
+            {
+                value = Mathf.Clamp01(value);
+                if (value != current)
+                {
+                    current = value;
+                    onValueChanged.Invoke(value);
+                }
+            }
+        }
+    }
 }
