@@ -22,6 +22,7 @@ internal static partial class Program
         { "simple-video", SimpleVideoScene },
         { "video-controller", VideoControllerScene },
         { "level", LevelScene },
+        { "scroll", ScrollScene },
     };
 
     private static int Main(string[] args)
