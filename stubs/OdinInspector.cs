@@ -9,9 +9,6 @@ namespace Sirenix.OdinInspector
     {
         public ButtonAttribute(string name)
         {
-            Name = name;
         }
-
-        public string Name { get; private set; }
     }
 }

@@ -16,23 +16,23 @@ public class LevelTests : SceneTest
     {
         panel = Inactive<UIControllerPanel>("Panel");
         Transform root = panel.transform;
-        panel.Button_Back = SimpleVideoPlayerTests.Child<Button>("Button_Back", root);
-        panel.StartPanel = SimpleVideoPlayerTests.Child<RectTransform>("StartPanel", root);
-        panel.StartItem = SimpleVideoPlayerTests.Child<Toggle>("StartItem", root).gameObject;
-        SimpleVideoPlayerTests.Child<RectTransform>("Center", panel.StartItem.transform);
+        panel.Button_Back = Child<Button>("Button_Back", root);
+        panel.StartPanel = Child<RectTransform>("StartPanel", root);
+        panel.StartItem = Child<Toggle>("StartItem", root).gameObject;
+        Child<RectTransform>("Center", panel.StartItem.transform);
         panel.StartItem.SetActive(false);
-        panel.ScreenMask = SimpleVideoPlayerTests.Child<RectTransform>("ScreenMask", root).gameObject;
-        panel.CompleteEffect = SimpleVideoPlayerTests.Child<RectTransform>("CompleteEffect", root).gameObject;
-        panel.FailedEffect = SimpleVideoPlayerTests.Child<RectTransform>("FailedEffect", root).gameObject;
-        panel.FailedStarPanel = SimpleVideoPlayerTests.Child<RectTransform>("FailedStarPanel", root).gameObject;
+        panel.ScreenMask = Child<RectTransform>("ScreenMask", root).gameObject;
+        panel.CompleteEffect = Child<RectTransform>("CompleteEffect", root).gameObject;
+        panel.FailedEffect = Child<RectTransform>("FailedEffect", root).gameObject;
+        panel.FailedStarPanel = Child<RectTransform>("FailedStarPanel", root).gameObject;
         for (int i = 0; i < 3; i++)
         {
-            SimpleVideoPlayerTests.Child<RectTransform>("Pos" + i, panel.FailedStarPanel.transform).localPosition = new Vector3(10 * i, 5, 0);
+            Child<RectTransform>("Pos" + i, panel.FailedStarPanel.transform).localPosition = new Vector3(10 * i, 5, 0);
         }
-        panel.GameEndPanel = SimpleVideoPlayerTests.Child<RectTransform>("GameEndPanel", root).gameObject;
-        SimpleVideoPlayerTests.Child<RectTransform>("star_one", panel.GameEndPanel.transform).gameObject.SetActive(false);
-        restart = SimpleVideoPlayerTests.Child<Button>("btnReStart", panel.GameEndPanel.transform);
-        backHome = SimpleVideoPlayerTests.Child<Button>("btnBackHome", panel.GameEndPanel.transform);
+        panel.GameEndPanel = Child<RectTransform>("GameEndPanel", root).gameObject;
+        Child<RectTransform>("star_one", panel.GameEndPanel.transform).gameObject.SetActive(false);
+        restart = Child<Button>("btnReStart", panel.GameEndPanel.transform);
+        backHome = Child<Button>("btnBackHome", panel.GameEndPanel.transform);
         panel.GameEndPanel.SetActive(false);
         panel.onPlaySound.AddListener(sounds.Add);
         panel.gameObject.SetActive(true);

@@ -13,10 +13,10 @@ public class MyScrollViewTests : SceneTest
     public MyScrollViewTests()
     {
         view = Inactive<MyScrollView>("ScrollView");
-        view.viewport = SimpleVideoPlayerTests.Child<RectTransform>("Viewport", view.transform);
+        view.viewport = Child<RectTransform>("Viewport", view.transform);
         view.viewport.sizeDelta = new Vector2(300, 400);
-        view.content = SimpleVideoPlayerTests.Child<RectTransform>("Content", view.viewport);
-        view.prefab = SimpleVideoPlayerTests.Child<RectTransform>("Item", view.transform);
+        view.content = Child<RectTransform>("Content", view.viewport);
+        view.prefab = Child<RectTransform>("Item", view.transform);
         view.prefab.gameObject.SetActive(false);
         view.onItemRender.AddListener((index, item) => rendered[index] = item);
         view.gameObject.SetActive(true);
@@ -156,7 +156,7 @@ public class MyScrollViewTests : SceneTest
     [Fact]
     public void ScrollbarShowsPositionAndHidesWithTheViewportGivenBack()
     {
-        Scrollbar bar = SimpleVideoPlayerTests.Child<Scrollbar>("Bar", view.transform);
+        Scrollbar bar = Child<Scrollbar>("Bar", view.transform);
         ((RectTransform)bar.transform).sizeDelta = new Vector2(20, 400);
         view.verticalScrollbar = bar;
         view.verticalScrollbarSpacing = 5;

@@ -33,4 +33,14 @@ public abstract class SceneTest
         gameObject.SetActive(false);
         return gameObject.AddComponent<T>();
     }
+
+    /// <summary>
+    /// A child object with a RectTransform and, unless T is that, a T added.
+    /// </summary>
+    protected static T Child<T>(string name, Transform parent) where T : Component
+    {
+        GameObject gameObject = new GameObject(name, typeof(RectTransform));
+        gameObject.transform.SetParent(parent);
+        return typeof(T) == typeof(RectTransform) ? gameObject.GetComponent<T>() : gameObject.AddComponent<T>();
+    }
 }

@@ -32,19 +32,12 @@ public class SimpleVideoPlayerTests : SceneTest
         RunFrames(1);
     }
 
-    internal static T Child<T>(string name, Transform parent) where T : Component
-    {
-        GameObject gameObject = new GameObject(name, typeof(RectTransform));
-        gameObject.transform.SetParent(parent);
-        return typeof(T) == typeof(RectTransform) ? gameObject.GetComponent<T>() : gameObject.AddComponent<T>();
-    }
-
     /// <summary>
     /// A 2x2 YUV4MPEG2 file of 25 frames at 10 fps: 2.5 seconds.
     /// </summary>
     internal static string WriteY4m()
     {
-        string path = Path.Combine(Path.GetTempPath(), "test-" + Guid.NewGuid() + ".y4m");
+        string path = Path.Combine(Path.GetTempPath(), "games-test-clip.y4m");
         using (StreamWriter writer = new StreamWriter(path))
         {
             writer.Write("YUV4MPEG2 W2 H2 F10:1 C420jpeg\n");
@@ -149,12 +142,12 @@ public class VideoPlayerControllerTests : SceneTest
         controller = Inactive<VideoPlayerController>("Controller");
         player = controller.gameObject.AddComponent<VideoPlayer>();
         Transform root = controller.transform;
-        controller.rawImage = SimpleVideoPlayerTests.Child<RawImage>("RawImage", root);
-        controller.playButton = SimpleVideoPlayerTests.Child<Button>("Play", root);
-        controller.sourceButton = SimpleVideoPlayerTests.Child<Button>("Source", root);
-        controller.sizeButtion = SimpleVideoPlayerTests.Child<Button>("Size", root);
-        controller.sourceSlider = SimpleVideoPlayerTests.Child<Slider>("SourceSlider", root);
-        controller.videoSlider = SimpleVideoPlayerTests.Child<Slider>("VideoSlider", root);
+        controller.rawImage = Child<RawImage>("RawImage", root);
+        controller.playButton = Child<Button>("Play", root);
+        controller.sourceButton = Child<Button>("Source", root);
+        controller.sizeButtion = Child<Button>("Size", root);
+        controller.sourceSlider = Child<Slider>("SourceSlider", root);
+        controller.videoSlider = Child<Slider>("VideoSlider", root);
         controller.gameObject.SetActive(true);
     }
 

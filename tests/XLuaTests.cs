@@ -13,10 +13,10 @@ public class XLuaTests : SceneTest, IDisposable
     public XLuaTests()
     {
         view = Inactive<MyScrollView>("ScrollView");
-        view.viewport = SimpleVideoPlayerTests.Child<RectTransform>("Viewport", view.transform);
+        view.viewport = Child<RectTransform>("Viewport", view.transform);
         view.viewport.sizeDelta = new Vector2(300, 400);
-        view.content = SimpleVideoPlayerTests.Child<RectTransform>("Content", view.viewport);
-        view.prefab = SimpleVideoPlayerTests.Child<Text>("Item", view.transform).GetComponent<RectTransform>();
+        view.content = Child<RectTransform>("Content", view.viewport);
+        view.prefab = Child<Text>("Item", view.transform).GetComponent<RectTransform>();
         view.onItemRender.AddListener((index, item) => item.GetComponent<Text>().text = "Item " + index);
         view.gameObject.SetActive(true);
         env.Global.Set("sv", view);

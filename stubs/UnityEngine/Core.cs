@@ -281,7 +281,7 @@ namespace UnityEngine
 
     public class AnimationCurve
     {
-        public Keyframe[] keys;
+        private readonly Keyframe[] keys;
 
         public AnimationCurve(params Keyframe[] keys)
         {
