@@ -43,7 +43,8 @@ internal static partial class Program
         Action show = () => Console.WriteLine(
             "  " + video.Momenttime.text + " / " + video.Totletime.text
             + " | slider " + video.videoSlider.value.ToString("0.00") + " of " + video.videoSlider.maxValue
-            + " | playState " + (video.playState.isOn ? "on" : "off")
+            + " | playState " + (video.playState.isOn ? "on" : "off") + " fillState " + (video.fillState.isOn ? "on" : "off")
+            + " sourceState " + (video.sourceState.isOn ? "on" : "off")
             + " | time " + video.player.time.ToString("0.00") + " frame " + video.player.frame + " playing " + video.player.isPlaying
             + " | volume " + video.player.GetDirectAudioVolume(0) + (video.sourceSlider.gameObject.activeSelf ? " (slider shown)" : " (slider hidden)")
             + " | display " + video.rectTransform.sizeDelta + " at " + video.player.transform.localPosition
