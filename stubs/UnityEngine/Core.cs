@@ -207,7 +207,6 @@ namespace UnityEngine
 
     public enum CursorMode
     {
-        Auto,
         ForceSoftware
     }
 
