@@ -25,12 +25,27 @@ internal static partial class Program
         { "scroll", ScrollScene },
     };
 
+    /// <summary>
+    /// The input of each scene that cannot run without one.
+    /// </summary>
+    private static readonly Dictionary<string, string> requiredInput = new Dictionary<string, string>
+    {
+        { "simple-video", "example/clip.y4m" },
+        { "video-controller", "example/clip.y4m [more.y4m...]" },
+        { "scroll", "example/scroll.lua" },
+    };
+
     private static int Main(string[] args)
     {
         if (args.Length == 0 || !scenes.ContainsKey(args[0]))
         {
             Console.WriteLine("scenes: " + string.Join(", ", scenes.Keys));
             return args.Length == 0 ? 0 : 1;
+        }
+        if (args.Length == 1 && requiredInput.ContainsKey(args[0]))
+        {
+            Console.WriteLine("usage: dotnet run --project example -- " + args[0] + " " + requiredInput[args[0]]);
+            return 1;
         }
         scenes[args[0]](args.Skip(1).ToArray());
         return 0;

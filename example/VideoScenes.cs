@@ -36,6 +36,7 @@ internal static partial class Program
         Add<Image>("Background", video.fillState.transform);
         video.Momenttime = Add<Text>("Momenttime", root.transform);
         video.Totletime = Add<Text>("Totletime", root.transform);
+        video.player.errorReceived += (source, message) => Console.WriteLine("  error: " + message);
         root.SetActive(true);
         RunFrames(1);
 
@@ -52,6 +53,11 @@ internal static partial class Program
             + (background.enabled ? "" : ", Background hidden"));
 
         Step("Play(\"" + args[0] + "\"), 1 frame to prepare", () => video.Play(args[0]), 1, show);
+        if (!video.player.isPrepared)
+        {
+            Console.WriteLine("the video could not be read");
+            return;
+        }
         Step("60 frames", null, 60, show);
         Step("playState off, 30 frames", () => video.playState.isOn = false, 30, show);
         Step("playState on, 30 frames", () => video.playState.isOn = true, 30, show);

@@ -56,19 +56,8 @@ namespace UnityEngine.UI
     public class Slider : MonoBehaviour
     {
         public UnityEvent<float> onValueChanged = new UnityEvent<float>();
-        private float min;
         private float max = 1;
         private float current;
-
-        public float minValue
-        {
-            get { return min; }
-            set
-            {
-                min = value;
-                Set(current);
-            }
-        }
 
         public float maxValue
         {
@@ -81,7 +70,7 @@ namespace UnityEngine.UI
         }
 
         /// <summary>
-        /// Kept within the range; each change fires onValueChanged.
+        /// Kept within 0 and maxValue; each change fires onValueChanged.
         /// </summary>
         public float value
         {
@@ -91,7 +80,7 @@ namespace UnityEngine.UI
 
         private void Set(float value)
         {
-            value = Mathf.Clamp(value, min, max);
+            value = Mathf.Clamp(value, 0, max);
             if (value != current)
             {
                 current = value;
