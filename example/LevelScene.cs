@@ -67,7 +67,7 @@ internal static partial class Program
             Console.WriteLine("  GetFailedStarTransform(" + failedIndex + "): " + Where(panel.GetFailedStarTransform(failedIndex))
                 + ", GetFailedStarTransform(" + stars + "): " + Where(panel.GetFailedStarTransform(stars)));
         });
-        int effectStar = Math.Min(current, stars - 1);
+        int effectStar = Math.Min(current, panel.StartPanel.childCount - 1);
         Step("PlayCompleteEffect(star " + effectStar + ", 1 s)", () => panel.PlayCompleteEffect(panel.GetStarTransform(effectStar), 1, done), 0, showEffects);
         Step("61 frames", null, 61, showEffects);
         Step("PlayFailedEffect(" + failedIndex + ", 1 s)", () => panel.PlayFailedEffect(failedIndex, 1, done), 0, showEffects);
