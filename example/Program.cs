@@ -84,19 +84,19 @@ internal static partial class Program
         }
         GameObject placed = new GameObject("PlacedTemp");
         placed.SetActive(false);
-        placed.AddComponent<TempGameObject>();
+        TempGameObject placedTemp = placed.AddComponent<TempGameObject>();
+        placedTemp.objectList = new List<GameObject>();
+        for (int i = 0; i < cubeParent.transform.childCount; i++)
+        {
+            placedTemp.objectList.Add(cubeParent.transform.GetChild(i).gameObject);
+        }
         placed.SetActive(true);
 
         TempGameObject temp = TempGameObject.Instance;
-        Console.WriteLine("placed TempGameObject destroyed: " + !placed);
-        Console.WriteLine("Instance is on a new object named " + temp.gameObject.name);
+        Console.WriteLine("placed TempGameObject kept, with its list of " + temp.objectList.Count + ": " + (temp == placedTemp));
+        Console.WriteLine("Instance is on the object named " + temp.gameObject.name);
         Console.WriteLine("found again on the next call: " + (TempGameObject.Instance == temp));
 
-        temp.objectList = new List<GameObject>();
-        for (int i = 0; i < cubeParent.transform.childCount; i++)
-        {
-            temp.objectList.Add(cubeParent.transform.GetChild(i).gameObject);
-        }
         foreach (string name in args.Length > 0 ? args : new[] { "Cube", "Capsule", "Cylinder" })
         {
             GameObject found = temp.GetGameObj(name);

@@ -119,14 +119,17 @@ public class SimpleVideoPlayer : MonoBehaviour
         sourceState.onValueChanged.RemoveAllListeners();
         sourceSlider.onValueChanged.RemoveAllListeners();
         videoSlider.onValueChanged.RemoveAllListeners();
+        Destroy(texture);
     }
 
     private void Update()
     {
-        // Each change to the slider fires VideoSliderOnChanged, which writes player.time, so
-        // playback is set to the slider's position every frame.
+        // The slider follows playback without firing VideoSliderOnChanged, so it does not seek.
         if (player.isPlaying)
-            videoSlider.value += Time.deltaTime;
+        {
+            videoSlider.SetValueWithoutNotify(videoSlider.value + Time.deltaTime);
+            Momenttime.text = Sec_to_hms((long)videoSlider.value);
+        }
 
         // When the second-to-last frame is reached, the player jumps to the last frame and stops
         // there. Example: with 300 frames, frame 298 triggers a jump to 299.
@@ -236,7 +239,8 @@ public class SimpleVideoPlayer : MonoBehaviour
 
     private void ChangeSize(Vector2 size)
     {
-        // The old texture is released only after the player and image point at the new one.
+        // The old texture is released and destroyed only after the player and image point at the
+        // new one.
         RenderTexture temp = texture;
 
         texture = new RenderTexture((int)size.x, (int)size.y, 0);
@@ -248,12 +252,14 @@ public class SimpleVideoPlayer : MonoBehaviour
         if (temp)
         {
             temp.Release();
+            Destroy(temp);
         }
     }
 
     private void Prepare()
     {
         videoSlider.enabled = false;
+        player.prepareCompleted -= PrepareCompleted;
         player.prepareCompleted += PrepareCompleted;//准备事件函数
         player.Prepare();
     }
@@ -330,7 +336,7 @@ public class SimpleVideoPlayer : MonoBehaviour
 
     private void VideoSliderOnChanged()
     {
-        // Runs both for user drags and for the per-frame increments from Update.
+        // Runs for user drags and for the values that this script sets, as Stop does.
         player.time = videoSlider.value;
         Momenttime.text = Sec_to_hms((long)videoSlider.value);
     }

@@ -23,6 +23,10 @@ public class Singleton<T> where T : Singleton<T>
             {
                 lock (syncRoot)
                 {
+                    // Another thread may have made the instance while this one waited.
+                    if (instance != null)
+                        return instance;
+
                     ConstructorInfo ctor = Array.Find(
                         typeof(T).GetConstructors(BindingFlags.Instance | BindingFlags.NonPublic), 
                         c => c.GetParameters().Length == 0);

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// First access destroys every existing T in the scene, including editor-placed ones and their
-/// inspector values. It then creates a fresh T on a new GameObject named after T that survives
-/// scene loads.
+/// First access keeps the first T found in the scene, with its inspector values, and destroys the
+/// objects of the others. With none, it creates a T on a new GameObject named after T. The instance
+/// survives scene loads.
 /// </summary>
 public class SingletonMonoBehaviour<T> : MonoBehaviour where T : MonoBehaviour
 {
@@ -30,14 +30,21 @@ public class SingletonMonoBehaviour<T> : MonoBehaviour where T : MonoBehaviour
                         T[] objs = FindObjectsOfType<T>();
                         if (objs != null)
                         {
-                            for (int i = 0; i < objs.Length; i++)
+                            for (int i = 1; i < objs.Length; i++)
                             {
                                 Destroy(objs[i].gameObject);
                             }
                         }
-                        GameObject obj = new GameObject { name = typeof(T).Name };
-                        instance = obj.AddComponent<T>();
-                        DontDestroyOnLoad(obj);
+                        if (objs != null && objs.Length > 0)
+                        {
+                            instance = objs[0];
+                        }
+                        else
+                        {
+                            GameObject obj = new GameObject { name = typeof(T).Name };
+                            instance = obj.AddComponent<T>();
+                        }
+                        DontDestroyOnLoad(instance.gameObject);
                     }
                 }
             }

@@ -60,6 +60,7 @@ public class SimpleVideoPlayerTests : SceneTest
         Assert.True(video.player.isPlaying);
         Assert.Equal("00:00:01", video.Momenttime.text);
         Assert.Equal(1.5f, video.videoSlider.value, 2);
+        Assert.Equal(1.5, video.player.time, 2);
         Assert.Equal(15, video.player.frame);
 
         video.playState.isOn = false;
@@ -205,12 +206,13 @@ public class VideoPlayerControllerTests : SceneTest
         try
         {
             controller.Play(Path.Combine(Path.GetTempPath(), "no-such-video.y4m"));
+            controller.Play(Path.Combine(Path.GetTempPath(), "no-such-video.y4m"));
         }
         finally
         {
             Console.SetOut(console);
         }
-        Assert.Contains("no-such-video.y4m: no such file", output.ToString());
+        Assert.Equal(2, output.ToString().Split("no-such-video.y4m: no such file").Length - 1);
         Assert.False(player.isPrepared);
     }
 }

@@ -78,6 +78,14 @@ namespace UnityEngine.UI
             set { Set(value); }
         }
 
+        /// <summary>
+        /// Kept within 0 and maxValue; onValueChanged is not fired.
+        /// </summary>
+        public void SetValueWithoutNotify(float value)
+        {
+            current = Mathf.Clamp(value, 0, max);
+        }
+
         private void Set(float value)
         {
             value = Mathf.Clamp(value, 0, max);
