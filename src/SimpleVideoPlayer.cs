@@ -85,8 +85,8 @@ public class SimpleVideoPlayer : MonoBehaviour
         audiosource = GetComponent<AudioSource>();
         // The Size setter also builds a RenderTexture of the rect's size. size keeps this windowed
         // size so it can be restored when fill mode is turned off.
-        Size = new Vector2(rectTransform.sizeDelta.x, rectTransform.sizeDelta.y); ;
-        size = new Vector2(rectTransform.sizeDelta.x, rectTransform.sizeDelta.y); ;
+        Size = rectTransform.sizeDelta;
+        size = rectTransform.sizeDelta;
 
         player.playOnAwake = false;
         player.isLooping = false;
@@ -268,7 +268,7 @@ public class SimpleVideoPlayer : MonoBehaviour
     {
         // Duration is truncated to whole seconds. Example: 1510 frames at 30 fps is 50.33, which
         // becomes 50.
-        totletime = (int)((float)source.frameCount / source.frameRate);
+        totletime = (int)(source.frameCount / source.frameRate);
         videoSlider.maxValue = totletime ;
         // Setting this to 0 also seeks to 0 through VideoSliderOnChanged.
         videoSlider.value = 0;
@@ -309,7 +309,7 @@ public class SimpleVideoPlayer : MonoBehaviour
         {
             // Fill mode centres the player and uses the screen size in pixels. The Background
             // image is hidden to show the toggle's state.
-            player.transform.localPosition = new Vector2(0, 0);
+            player.transform.localPosition = Vector2.zero;
             size = new Vector2(Screen.width, Screen.height);
             fillState.transform.Find("Background").GetComponent<Image>().enabled = false;
         }

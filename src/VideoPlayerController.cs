@@ -99,7 +99,7 @@ public class VideoPlayerController : MonoBehaviour
     {
         videoSlider.value = 0;
         // Duration is truncated to whole seconds, in the same way as in SimpleVideoPlayer.
-        videoSlider.maxValue = (int)((float)source.frameCount / source.frameRate);
+        videoSlider.maxValue = (int)(source.frameCount / source.frameRate);
         isStop = false;
         // The listeners of an earlier prepare are removed, so each control keeps one.
         videoSlider.onValueChanged.RemoveAllListeners();
