@@ -9,7 +9,7 @@ public class MouseDownOn : MonoBehaviour
     private delegate void MouseDown();
     private delegate void MouseUp();
     private MouseDown mouseDown;
-    private MouseDown mouseUp;
+    private MouseUp mouseUp;
 
     public Texture2D normal;
     public Texture2D down;
@@ -17,7 +17,7 @@ public class MouseDownOn : MonoBehaviour
     void OnEnable()
     {
         mouseDown += new MouseDown(InputMouseDown);
-        mouseUp += new MouseDown(InputMouseUp);
+        mouseUp += new MouseUp(InputMouseUp);
     }
 
 
@@ -26,7 +26,7 @@ public class MouseDownOn : MonoBehaviour
         // Removing a new delegate instance works because delegate equality compares the target and
         // the method.
         mouseDown -= new MouseDown(InputMouseDown);
-        mouseUp -= new MouseDown(InputMouseUp);
+        mouseUp -= new MouseUp(InputMouseUp);
     }
 
     void Update()
