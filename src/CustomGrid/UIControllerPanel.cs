@@ -30,7 +30,7 @@ namespace CustomGrid
         /// <summary>
         /// One Toggle per level, in creation order. Index i is the star for level i.
         /// </summary>
-        List<Toggle> levelStarts = new List<Toggle>();
+        List<Toggle> levelStars = new List<Toggle>();
 
         /// <summary>
         /// Filled lazily from FailedStarPanel by StartFailedStarPos.
@@ -58,9 +58,9 @@ namespace CustomGrid
             ScreenMask.SetActive(false);
             for (int i = 0; i < count; i++)
             {
-                var startObj = Instantiate(StartItem, StartPanel);
-                startObj.SetActive(true);
-                levelStarts.Add(startObj.GetComponent<Toggle>());
+                var starObj = Instantiate(StartItem, StartPanel);
+                starObj.SetActive(true);
+                levelStars.Add(starObj.GetComponent<Toggle>());
             }
         }
 
@@ -82,11 +82,11 @@ namespace CustomGrid
         public void SetCurrentLevelStar(int curlevel)
         {
             // With no stars yet, five are built so the loop has something to set.
-            if (levelStarts.Count == 0)
+            if (levelStars.Count == 0)
                 StartLevelCount(5);
-            for (int i = 0; i < levelStarts.Count; i++)
+            for (int i = 0; i < levelStars.Count; i++)
             {
-                Toggle toggle = levelStarts[i];
+                Toggle toggle = levelStars[i];
                 var center = toggle.transform.GetTransform("Center");
                 // Stars before curlevel are on, the star at curlevel is off with its Center marker
                 // shown, and later stars are off. Example with 5 stars and curlevel 2: stars 0 and
@@ -120,12 +120,12 @@ namespace CustomGrid
         /// <returns></returns>
         public Transform GetStarTransform(int index)
         {
-            if (levelStarts.Count == 0)
+            if (levelStars.Count == 0)
                 StartLevelCount();
             // Returns null when index is past the last star.
-            if (index >= levelStarts.Count)
+            if (index >= levelStars.Count)
                 return null;
-            return levelStarts[index].transform;
+            return levelStars[index].transform;
         }
 
         /// <summary>
@@ -216,7 +216,7 @@ namespace CustomGrid
         /// <param name="backHome"></param>
         public void PlayGameEnd(UnityAction reStart, UnityAction backHome)
         {
-            var one_start = GameEndPanel.transform.GetTransform("star_one");
+            var starOne = GameEndPanel.transform.GetTransform("star_one");
             var btnReStart = GameEndPanel.GetButton("btnReStart");
             var btnBackHome = GameEndPanel.GetButton("btnBackHome");
             (GameEndPanel.transform as RectTransform).DOAnchorPosY(0, 0, false).OnComplete(() =>
@@ -227,7 +227,7 @@ namespace CustomGrid
 
             (GameEndPanel.transform as RectTransform).DOAnchorPosY(-400, 1).SetEase(Ease.OutBounce).OnComplete(() =>
             {
-                 one_start.gameObject.SetActive(true);
+                 starOne.gameObject.SetActive(true);
             });
 
             // Listeners are added on every call. Either handler removes all listeners from both
@@ -238,7 +238,7 @@ namespace CustomGrid
                 reStart?.Invoke();
                 GameEndPanel.SetActive(false);
                 ScreenMask.SetActive(false);
-                one_start.gameObject.SetActive(false);
+                starOne.gameObject.SetActive(false);
                 btnReStart.onClick.RemoveAllListeners();
                 btnBackHome.onClick.RemoveAllListeners();
             });
@@ -248,7 +248,7 @@ namespace CustomGrid
                 backHome?.Invoke();
                 GameEndPanel.SetActive(false);
                 ScreenMask.SetActive(false);
-                one_start.gameObject.SetActive(false);
+                starOne.gameObject.SetActive(false);
                 btnReStart.onClick.RemoveAllListeners();
                 btnBackHome.onClick.RemoveAllListeners();
             });
